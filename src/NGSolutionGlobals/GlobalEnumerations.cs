@@ -1,0 +1,12 @@
+namespace NGSolutionGlobals
+{
+    public static class GlobalEnumerations
+    {
+        public enum DLFieldTypes
+        {
+            DATA,
+            SEPERATOR,
+            SETTING
+        }
+    }
+}

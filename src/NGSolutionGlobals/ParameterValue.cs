@@ -1,0 +1,7 @@
+namespace NGSolutionGlobals
+{
+    public class ParameterValue
+    {
+        public string Value { get; set; }
+    }
+}
