@@ -475,7 +475,7 @@ namespace NGDLParsingCodec
                         if (paraCat.SimpleDateFormat == null)
                         {
                             //Simple Date Format DateFormat + DateSeperator
-                            if (paraCat.DateFormat != paraCat.GlobalData.DateFormats[0] && paraCat.DateSeperator != paraCat.GlobalData.DateSeperators[0])
+                            if (paraCat.DateFormat != paraCat.GlobalData.DateFormats[0] || paraCat.DateSeperator != paraCat.GlobalData.DateSeperators[0])
                             {
                                 //Date Format is not default, add non-default date format
                                 body = body + paraCat.DateFormat.Value + paraCat.DateSeperator.Value; //Default date and seperator is not specified, add custom
