@@ -16,7 +16,8 @@ namespace NGDLParsingCodec
 
         /// <summary>
         /// Loads every version dictionary from the XML codec file. It does nothing once loading has
-        /// succeeded or when the file is missing. Any parse error is swallowed.
+        /// succeeded or when the file is missing. Any parse error is swallowed and the versions
+        /// loaded so far are dropped, so a later call can load the file again.
         /// </summary>
         public static void Init(string codecFile)
         {
@@ -155,6 +156,7 @@ namespace NGDLParsingCodec
                 catch (Exception)
                 {
                     //Failed to parse codec file. Version not supported.
+                    DLParsingGlobalDataVersions.Clear();
                 }
             }
         }
@@ -176,9 +178,10 @@ namespace NGDLParsingCodec
             }
             else
             {
-                // This is a string comparison, not a numeric one. "1.95" falls back to the latest
-                // version, while "1.10" compares below "1.9" and gets null.
-                if (string.Compare(Version, DLParsingGlobalDataVersions.Last().Key) > 0)
+                // Versions that parse as numbers compare by number, so "1.10" and "1.95" are greater
+                // than "1.9"; others compare as strings.
+                System.Version requested, latest;
+                if (System.Version.TryParse(Version, out requested) && System.Version.TryParse(DLParsingGlobalDataVersions.Last().Key, out latest) ? requested > latest : string.Compare(Version, DLParsingGlobalDataVersions.Last().Key) > 0)
                 {
                     //Version is greater, use latest
                     return DLParsingGlobalDataVersions.Last().Value;
@@ -393,7 +396,7 @@ namespace NGDLParsingCodec
                     }
 
 
-                    if (buffer == paraCat.DefaultBuffer || buffer == paraCat.GlobalData.DefaultDemoBuffer.Replace("0x", ""))
+                    if (buffer == paraCat.DefaultBuffer.Replace("0x", "").ToUpper() || buffer == paraCat.GlobalData.DefaultDemoBuffer.Replace("0x", ""))
                     {
                         //Matches the default buffer
                         paraCat.Rules[0].RuleName = "Factory Defaults";

@@ -111,11 +111,11 @@ namespace DLParsingCodecTests
         }
 
         [Fact]
-        public void GetDLParsingGlobalData_FallsBackToTheLatestOnlyForAGreaterVersionString()
+        public void GetDLParsingGlobalData_FallsBackToTheLatestOnlyForAGreaterVersion()
         {
             Assert.Equal("1.9", Lookup("1.95").Version);
             Assert.Null(Lookup("1.0"));
-            Assert.Null(Lookup("1.10"));
+            Assert.Equal("1.9", Lookup("1.10").Version);
         }
 
         [Fact]
