@@ -245,7 +245,7 @@ namespace NGDLParsingCodec
                     }
 
                     //Detect Enabled
-                    if (paraCat.EnableDisableParameter.CurrentValue.Value == 1.ToString())
+                    if (paraCat.EnableDisableParameter.CurrentValue.Value == "1")
                     {
                         paraCat.IsEnabled = true;
                     }
