@@ -426,10 +426,10 @@ namespace NGDLParsingCodec
                 if (paraCat.GlobalData.SupportDateFormats && paraCat.DateFormat != null && paraCat.DateSeperator != null)
                 {
                     //Check if custom has been selected or simple date format
-                    var s = paraCat.GlobalData.SimpleDateFormats.Count(dd => dd.Value == paraCat.DateFormat.Value + paraCat.DateSeperator.Value);
+                    var simpleDateMatches = paraCat.GlobalData.SimpleDateFormats.Count(dd => dd.Value == paraCat.DateFormat.Value + paraCat.DateSeperator.Value);
 
                     //Atleast One Result
-                    if (s > 0)
+                    if (simpleDateMatches > 0)
                     {
                         paraCat.IsCustomDateFormat = false;
                         paraCat.SimpleDateFormat = paraCat.GlobalData.SimpleDateFormats.FirstOrDefault(d => d.Value == paraCat.DateFormat.Value + paraCat.DateSeperator.Value);
