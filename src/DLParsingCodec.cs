@@ -181,7 +181,7 @@ namespace NGDLParsingCodec
                 // Versions that parse as numbers compare by number, so "1.10" and "1.95" are greater
                 // than "1.9"; others compare as strings.
                 System.Version requested, latest;
-                if (System.Version.TryParse(Version, out requested) && System.Version.TryParse(DLParsingGlobalDataVersions.Last().Key, out latest) ? requested > latest : string.Compare(Version, DLParsingGlobalDataVersions.Last().Key) > 0)
+                if ((System.Version.TryParse(Version, out requested) && System.Version.TryParse(DLParsingGlobalDataVersions.Last().Key, out latest)) ? requested > latest : string.Compare(Version, DLParsingGlobalDataVersions.Last().Key) > 0)
                 {
                     //Version is greater, use latest
                     return DLParsingGlobalDataVersions.Last().Value;
